@@ -14,7 +14,7 @@ namespace ForeignKeyForSilverlight
         public Page()
         {
             InitializeComponent();
-            // The grid's columns are generated from Person, so Columns[1] later refers to the job
+            // The grid's columns are generated from Person, so Columns[0] later refers to the job
             // title column; reordering Person's properties changes which column gets the editor.
             this.radGridViewEditorSettings.ItemsSource = CreatePersonsList();
             this.Loaded += new RoutedEventHandler(Page_Loaded);
@@ -40,7 +40,7 @@ namespace ForeignKeyForSilverlight
             CustomComboBoxEditorSettings comboBoxEditorSettings = new CustomComboBoxEditorSettings();
             comboBoxEditorSettings.ItemsSource = CreatePersonTypeList();
             comboBoxEditorSettings.DisplayMemberPath = "JobTitle";
-            ((GridViewDataColumn)this.radGridViewEditorSettings.Columns[1]).EditorSettings = comboBoxEditorSettings;
+            ((GridViewDataColumn)this.radGridViewEditorSettings.Columns[0]).EditorSettings = comboBoxEditorSettings;
         }
 
         private IEnumerable CreatePersonTypeList()

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media.Animation;
 using System.ComponentModel;
 
 namespace ForeignKeyForSilverlight
@@ -70,6 +69,11 @@ namespace ForeignKeyForSilverlight
         {
             get { return jobTitle; }
             set { jobTitle = value; }
+        }
+
+        public override string ToString()
+        {
+            return jobTitle;
         }
     }
 }
