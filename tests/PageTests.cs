@@ -28,7 +28,8 @@ public class PageTests
     {
         RadGridView grid = Start(new App());
 
-        RadComboBox comboBox = (RadComboBox)grid.BeginEdit(1, 0).EditorElement;
+        GridViewCellEditor editor = grid.BeginEdit(1, 0);
+        RadComboBox comboBox = (RadComboBox)editor.EditorElement;
         Assert.Equal(new[] { "General Staff", "Manager", "Supervisor" }, comboBox.Items.Cast<PersonType>().Select(item => item.JobTitle));
         Assert.Equal("JobTitle", comboBox.DisplayMemberPath);
         comboBox.Focus();
@@ -36,7 +37,7 @@ public class PageTests
         comboBox.SelectedItem = comboBox.Items.Cast<PersonType>().Last();
         grid.CommitEdit();
 
-        Person maria = (Person)grid.ItemsSource.Cast<object>().Last();
+        Person maria = (Person)editor.DataContext;
         Assert.Equal("Supervisor", maria.PersonType.JobTitle);
         Assert.Equal(3, maria.PersonType.PersonTypeID);
     }

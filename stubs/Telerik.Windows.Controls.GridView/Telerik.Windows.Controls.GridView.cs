@@ -21,7 +21,6 @@ namespace Telerik.Windows.Controls
 
         public IEnumerable ItemsSource
         {
-            get { return itemsSource; }
             set
             {
                 itemsSource = value;
