@@ -1,4 +1,4 @@
-// Stand-in for the grid library that CS.xaml names, with its grid and combo box: only what src/ and
+// Stand-in for the grid library that Page.xaml names, with its grid and combo box: only what src/ and
 // example/ call. Columns are generated from the item class; a cell is shown as its value's ToString.
 using System;
 using System.Collections;

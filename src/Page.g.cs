@@ -1,4 +1,4 @@
-// InitializeComponent, as Silverlight's build would generate it from CS.xaml.
+// InitializeComponent, as Silverlight's build would generate it from Page.xaml.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,7 +13,7 @@ namespace ForeignKeyForSilverlight
 
         public void InitializeComponent()
         {
-            Application.LoadComponent(this, new Uri("/ForeignKeyForSilverlight;component/CS.xaml", UriKind.Relative));
+            Application.LoadComponent(this, new Uri("/ForeignKeyForSilverlight;component/Page.xaml", UriKind.Relative));
             this.LayoutRoot = (Grid)this.FindName("LayoutRoot");
             this.radGridViewEditorSettings = (RadGridView)this.FindName("radGridViewEditorSettings");
         }
