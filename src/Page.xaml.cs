@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using System.Windows.Controls;
 using Telerik.Windows.Controls;
 using System.Windows;
